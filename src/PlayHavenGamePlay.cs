@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Each PlayHavenEvent call requests the next ad placement in order; after the fifteenth the index
+/// stays at 14.
+/// </summary>
+public class PlayHavenGamePlay : MonoBehaviour {
+    public Transform[] playhavenPlacement;
+    int playHavenIndex;
+
+    void Start()
+    {
+        // Subscribes without unsubscribing, so the static event keeps this object referenced.
+        PlayHavenEvent.PlayHaveEventDelegate += PlayHavenCalled;
+       
+    }
+    void PlayHavenCalled()
+    {
+        PlayHaven.PlayHavenManager.instance.OpenNotification();
+        playhavenPlacement[playHavenIndex].GetComponent<PlayHaven.PlayHavenContentRequester>().Request();
+        playhavenPlacement[playHavenIndex].GetComponent<PlayHaven.PlayHavenContentRequester>().requestDelay = 3.0f;
+        playHavenIndex++;
+        if (playHavenIndex > 14)
+        {
+            playHavenIndex = 14;
+        }
+    }
+}
