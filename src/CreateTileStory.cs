@@ -223,6 +223,7 @@ public class CreateTileStory : MonoBehaviour {
     void btnNext()
     {
         Time.timeScale = 1f;
+        PlayHavenEvent.PlayHavenEventCalled();
         CreateTileStory.setlv += 1;
         // Reads the world number from the last character of the scene name, so it only works for
         // worlds 1-9.

@@ -225,6 +225,25 @@ public class CreateTileToturial : MonoBehaviour {
 	    }
     }
 
+	/// <summary>
+	/// Ends the tutorial for good and goes on to the mode it was opened for.
+	/// </summary>
+	void btnLetgo()
+	{
+		PlayerPrefs.SetInt("toturial", 1);
+		Application.LoadLevel("Loading");
+		if(MenuScript.isMainMenu)
+			LoadingScene.loadingScene = "MainMenu";
+		else if(MenuScript.isEndless)
+			LoadingScene.loadingScene = "EndlessMode";
+		else if(MenuScript.isSurvival)
+			LoadingScene.loadingScene = "Survival";
+		else if(ChristmasSelection.isChristmas)
+			LoadingScene.loadingScene = "WorldChristmas";
+		else
+			LoadingScene.loadingScene = string.Empty;
+	}
+
 	IEnumerator AssignAvaible()
 	{
 		yield return new WaitForSeconds(1.5f);

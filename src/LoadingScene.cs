@@ -40,8 +40,8 @@ public class LoadingScene : MonoBehaviour {
 
 	void RandomTip()
 	{
-		// The upper bound is exclusive, so only tips 0-23 are ever shown even though 27 exist.
-		int n = UnityEngine.Random.Range(0,24);
+		// The upper bound is exclusive, so this draws from all 27 tips, 0-26.
+		int n = UnityEngine.Random.Range(0,27);
 		string[] tips = new string[27];
 		
 		tips[0] = "When you use Flash, you can follow it immediately \n while it still running.";

@@ -10,9 +10,13 @@ public class PlayHavenGamePlay : MonoBehaviour {
 
     void Start()
     {
-        // Subscribes without unsubscribing, so the static event keeps this object referenced.
         PlayHavenEvent.PlayHaveEventDelegate += PlayHavenCalled;
        
+    }
+    // The event is static, so a destroyed scene's script leaves it.
+    void OnDestroy()
+    {
+        PlayHavenEvent.PlayHaveEventDelegate -= PlayHavenCalled;
     }
     void PlayHavenCalled()
     {

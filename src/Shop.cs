@@ -103,18 +103,44 @@ public class Shop : MonoBehaviour {
 	{
 		BringInThirdPanel();
 		isBuying = true;
+		BuyMelon("watermelon100", 100);
 	}
 
 	void BtnMelon2()
 	{
 		BringInThirdPanel();
 		isBuying = true;
+		BuyMelon("watermelon250", 250);
 	}
 
 	void BtnMelon3()
 	{
 		BringInThirdPanel();
 		isBuying = true;
+		BuyMelon("watermelon500", 500);
+	}
+
+	/// <summary>
+	/// Asks the store for a watermelon pack; ThirdPanel shows its answer.
+	/// </summary>
+	void BuyMelon(string pack, int melon)
+	{
+		AppStore.Purchase(pack, delegate(bool paid)
+		{
+			if(paid)
+			{
+				mgItem.Set_WatermeloneToPlayerpref(mgItem.Get_WatermeloneFromPlayerpref() + melon);
+				PlayerStory.lemon = mgItem.Get_WatermeloneFromPlayerpref();
+				PlayerEndlessMode.lemon = mgItem.Get_WatermeloneFromPlayerpref();
+				PlayerSurvival.lemon = mgItem.Get_WatermeloneFromPlayerpref();
+				isSetAmount = true;
+				StartCoroutine(DismissThirdPanel(1.5f, "Thank you for your purchase!"));
+			}
+			else
+			{
+				StartCoroutine(DismissThirdPanel(1.5f, "Purchase failed."));
+			}
+		});
 	}
 
 	IEnumerator DismissThirdPanel(float time, string detail)
@@ -237,8 +263,8 @@ public class Shop : MonoBehaviour {
 
 	void BtnBuyLife()
 	{		
-		// A strict comparison, so 31 watermelons are needed even though the price is 30.
-		if(mgItem.Get_WatermeloneFromPlayerpref()>30)
+		// A life costs 30 watermelons; like every other buy, the price itself is enough.
+		if(mgItem.Get_WatermeloneFromPlayerpref()>=30)
 		{
 			int lemon = mgItem.Get_WatermeloneFromPlayerpref();
 			lemon-=30;

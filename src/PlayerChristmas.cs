@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// The script on the Christmas scene's "Player": it holds the flags that its scripts set and read. A
+/// restart puts the Player back on the start tile.
+/// </summary>
+public class PlayerChristmas : MonoBehaviour {
+	public static bool isTileScriptEnable;
+	public static bool playerRestart;
+	public static Vector3 startPosition;
+	public static int[] tempCrossArray;
+	public static bool isStopAllCorrentine;
+	public static bool isStartAnimate;
+	public static bool isDismiss;
+
+	// Update is called once per frame
+	void Update () {
+		if(isStopAllCorrentine)
+		{
+			StopAllCoroutines();
+			isStopAllCorrentine = false;
+		}
+		if(playerRestart)
+		{
+			transform.position = startPosition;
+			playerRestart = false;
+		}
+	}
+}
