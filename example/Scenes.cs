@@ -194,12 +194,13 @@ public static class Scenes
 	{
 		Set(maker, "crystalCreate", Host.Prefab("crystalCreate").transform);
 		Set(maker, "showWay", Host.Prefab("showWay").transform);
-		if(maker.GetType().GetField("crystal").GetValue(maker) == null) Set(maker, "crystal", Host.Prefab("crystal").transform);
+		if(maker is CreateTileToturial) Set(maker, "crystal", Host.Prefab("crystal").transform);
 	}
 
 	static void Set(object script, string field, object value)
 	{
-		script.GetType().GetField(field).SetValue(script, value);
+		FieldInfo f = script.GetType().GetField(field);
+		if(f != null) f.SetValue(script, value);
 	}
 
 	/// <summary>
