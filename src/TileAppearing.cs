@@ -10,10 +10,10 @@ public class TileAppearing : MonoBehaviour {
 	bool isEnable = false;
 	// Use this for initialization
 	void Start () {
-		// The flag is read from PlayerEndlessMode in the "Endless" scene and from PlayerStory
+		// The flag is read from PlayerEndlessMode in the "EndlessMode" scene and from PlayerStory
 		// elsewhere; when it is off the tile is left in place and never animated.
-		if((PlayerStory.isTileScriptEnable == true && Application.loadedLevelName != "Endless") || 
-		   (PlayerEndlessMode.isTileScriptEnable == true && Application.loadedLevelName == "Endless"))
+		if((PlayerStory.isTileScriptEnable == true && Application.loadedLevelName != "EndlessMode") || 
+		   (PlayerEndlessMode.isTileScriptEnable == true && Application.loadedLevelName == "EndlessMode"))
 		{
 			time = Time.time;
 			random = Random.Range(0.05f,0.5f);
