@@ -71,7 +71,7 @@ public static class Program
 		else
 		{
 			GameObject go = GameObject.Find(what);
-			output.WriteLine(what + ": \"" + go.GetComponent<exSpriteFont>().text + "\" at " + go.transform.position);
+			output.WriteLine(go == null ? what + ": none" : what + ": \"" + go.GetComponent<exSpriteFont>().text + "\" at " + go.transform.position);
 		}
 	}
 

@@ -77,6 +77,7 @@ public static class Scenes
 			Panels("FirstScreen", "SecondScreen", "ThirdScreen", "FourthScreen");
 			Obj("StoryScene", typeof(StoryScene));
 			Set(GameObject.Find("StoryScene").GetComponent<StoryScene>(), "panelManager", GameObject.Find("UiPanelManager").transform);
+			Wire(GameObject.Find("StoryScene").GetComponent<StoryScene>(), "FirstScreen", "SecondScreen", "ThirdScreen", "FourthScreen");
 			GameObject.Find("FirstScreen").animation.Play("First");
 		}
 		else if(scene == "StoryEnd")
@@ -84,6 +85,7 @@ public static class Scenes
 			Panels("FirstPanel", "SecondPanel");
 			Obj("EndStory", typeof(EndStory));
 			Set(GameObject.Find("EndStory").GetComponent<EndStory>(), "panelManager", GameObject.Find("UiPanelManager").transform);
+			Wire(GameObject.Find("EndStory").GetComponent<EndStory>(), "FirstPanel", "SecondPanel");
 			GameObject.Find("FirstPanel").animation.Play("End1");
 		}
 		else if(scene == "ChristmasWorldSeletion")
@@ -147,6 +149,13 @@ public static class Scenes
 		ads.playhavenPlacement = Enumerable.Range(1, 15).Select(i => GameObject.Find("playhavenPlacement" + i).transform).ToArray();
 		for(int i = 0; i < 15; i++)
 			ads.playhavenPlacement[i].GetComponent<PlayHavenContentRequester>().placement = "world" + world + "_level" + (i + 1);
+	}
+
+	/// <summary>The script's firstPanel, secondPanel, ... fields: the scene's panels of those names, in order.</summary>
+	static void Wire(object script, params string[] panels)
+	{
+		string[] fields = { "firstPanel", "secondPanel", "thirdPanel", "fourthPanel" };
+		for(int i = 0; i < panels.Length; i++) Set(script, fields[i], GameObject.Find(panels[i]).transform);
 	}
 
 	static GameObject Obj(string name, params Type[] scripts)

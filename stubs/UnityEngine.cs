@@ -117,7 +117,7 @@ namespace UnityEngine
 
 		internal GameObject Copy(Transform parent)
 		{
-			GameObject copy = new GameObject(name, inScene || parent == null);
+			GameObject copy = new GameObject(name, parent == null || parent.gameObject.inScene);
 			copy.tag = tag;
 			copy.transform.parentTransform = parent;
 			if(parent != null) parent.children.Add(copy.transform);

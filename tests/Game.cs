@@ -41,6 +41,9 @@ public static class Game
 		foreach(KeyValuePair<FieldInfo, object> f in initial)
 			f.Key.SetValue(null, f.Value is ICollection ? Activator.CreateInstance(f.Value.GetType(), f.Value) : f.Value);
 		if(keepPrefs) Restore(prefs);
+		// The promo banner's host goes to a closed port on this machine unless a test serves it.
+		if(Environment.GetEnvironmentVariable("UNITY_WWW_REDIRECT") == null)
+			Environment.SetEnvironmentVariable("UNITY_WWW_REDIRECT", "studio.example=127.0.0.1:9");
 		UnityEngine.Random.seed = 1;
 		output = new StringWriter();
 		Program.Run(args, output);
