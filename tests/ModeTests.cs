@@ -33,28 +33,15 @@ public class ModeTests
 		Assert.Equal("4", Game.Text("lifeCount"));
 		Assert.Equal(Length(PlayerEndlessMode.tempCrossArray), Tiles().Length);
 		Assert.Equal(StartTile(PlayerEndlessMode.tempCrossArray), Game.Position("Player"));
-		Game.Do("btnRestart", "wait:1");
+		Game.Do("btnRestart", "wait:0.6");
+		// the rebuilt tiles rise into place as they fade in
+		Assert.Contains(Host.Live<exSprite>(), s => s.transform.localPosition.y < 0);
 		Assert.Equal("3", Game.Text("lifeCount"));
 		Assert.Equal(3, PlayerPrefs.GetInt("EndlessLife"));
 		Assert.Equal(Length(PlayerEndlessMode.tempCrossArray), Tiles().Length);
 		Game.Do("btnRestart", "btnRestart", "btnRestart", "btnRestart");
 		Assert.Equal(0, PlayerPrefs.GetInt("EndlessLife"));
 		Assert.Equal("BuyLifeResumePanel", Panel());
-	}
-
-	[Fact]
-	public void EndlessMainMenuStoresTheNextLevelAndTheLivesForALaterVisit()
-	{
-		FromMenu("BtnEndless");
-		Game.Do("btnRestart", "wait:1", "btnMainMenu", "wait:0.2");
-		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Equal(2, PlayerPrefs.GetInt("EndlessResumeLevel"));
-		string route = PlayerPrefs.GetString("EndlessResumeArray");
-		Game.Launch(true, "MainMenu", "wait:0.1", "BtnEndless", "wait:3");
-		Assert.Equal("2", Game.Text("setLevel"));
-		Assert.Equal("3", Game.Text("lifeCount"));
-		Assert.Equal(route, string.Join(",", PlayerEndlessMode.tempCrossArray));
-		Assert.Equal(Length(PlayerEndlessMode.tempCrossArray), Tiles().Length);
 	}
 
 	[Fact]

@@ -98,13 +98,14 @@ public class RuleTests
 	{
 		Game.Launch("MainMenu", "wait:0.1");
 		PlayerPrefs.SetInt("toturial", 1);
-		Game.Do("BtnEndless", "wait:2", "btnMainMenu", "wait:0.3");
+		Game.Do("BtnEndless", "wait:2", "btnRestart", "wait:1", "btnMainMenu", "wait:0.3");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(2, PlayerPrefs.GetInt("EndlessResumeLevel"));
 		string route = PlayerPrefs.GetString("EndlessResumeArray");
 		Game.Launch(true, "MainMenu", "wait:0.1", "BtnEndless", "wait:2");
 		Assert.Equal("EndlessMode", Application.loadedLevelName);
 		Assert.Equal("2", Game.Text("setLevel"));
+		Assert.Equal("3", Game.Text("lifeCount"));
 		Assert.Equal(route, string.Join(",", PlayerEndlessMode.tempCrossArray));
 		Assert.Equal(route.Split(',').Count(c => c != "0"), GameObject.FindGameObjectsWithTag("cube").Length);
 		Game.Launch(true, "MainMenu", "wait:0.1", "BtnSurvival", "wait:3", "btnNext", "wait:1");
