@@ -42,25 +42,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void StoryButtonGoesThroughLoadingToWorldSelection()
-	{
-		string output = Game.Launch("MainMenu", "wait:0.1", "BtnStory", "wait:0.1");
-		Assert.Contains("scene: Loading\nscene: WorldSelection\n", output.Replace("\r", ""));
-		Assert.Equal("WorldSelection", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void MenuButtonsOpenTheirScenesAndModesShowTheTutorialUntilItIsDone()
 	{
 		string[,] routes =
 		{
-			{ "btnHelp", "toturial" }, { "BtnItem", "Shop" }, { "BtnChristmas", "ChristmasWorldSeletion" },
+			{ "BtnStory", "WorldSelection" }, { "btnHelp", "toturial" }, { "BtnItem", "Shop" }, { "BtnChristmas", "ChristmasWorldSeletion" },
 			{ "BtnEndless", "toturial" }, { "BtnSurvival", "toturial" }
 		};
 		for(int i = 0; i < routes.GetLength(0); i++)
 		{
-			Game.Launch("MainMenu", "wait:0.1", routes[i, 0], "wait:0.1");
-			Assert.Equal(routes[i, 1], Application.loadedLevelName);
+			string output = Game.Launch("MainMenu", "wait:0.1", routes[i, 0], "wait:0.1");
+			Assert.Contains("scene: Loading\nscene: " + routes[i, 1] + "\n", output.Replace("\r", ""));
 		}
 		Assert.True(MenuScript.isSurvival);
 		PlayerPrefs.SetInt("toturial", 1);

@@ -57,7 +57,7 @@ public class ModeTests
 		int world = CreateTileEndlessMode.randomBackground;
 		Assert.Contains("scene added: Background" + world, added);
 		Assert.Equal("6", Game.Text("setLevel"));
-		Assert.False(Host.Live<Transform>().Any(t => t.name == "2"));
+		Assert.DoesNotContain(Host.Live<Transform>(), t => t.name == "2");
 		Assert.Equal("backgroundSound" + (world - 1), GameObject.Find("GameManager").audio.clip.name);
 		Assert.Equal(Length(PlayerEndlessMode.tempCrossArray), Tiles().Length);
 	}

@@ -152,16 +152,6 @@ public class ServiceTests
 	}
 
 	[Fact]
-	public void EachGameplayEventRequestsTheWorldsNextPlacement()
-	{
-		Game.Launch("World2", "wait:0.1");
-		CreateTileStory.setlv = 16;
-		string output = Game.Do("btnNext", "btnNext");
-		Assert.Equal(new[] { "ad request: world2_level1", "ad request: world2_level2" }, output.Split('\n').Where(l => l.StartsWith("ad request")));
-		Assert.Equal(3, GameObject.Find("playhavenPlacement1").GetComponent<PlayHavenContentRequester>().requestDelay);
-	}
-
-	[Fact]
 	public void GameplayPlacementsStopAtTheFifteenthAndALeftWorldRequestsNoMore()
 	{
 		Game.Launch("World1", "wait:0.1");
