@@ -1,5 +1,5 @@
 // Stand-in for the FingerGestures plug-in: its static finger events, raised by the host through
-// RaiseFingerDown, RaiseFingerMove and RaiseFingerUp.
+// RaiseFingerDown and RaiseFingerUp.
 using UnityEngine;
 
 public class FingerGestures : MonoBehaviour
@@ -13,6 +13,5 @@ public class FingerGestures : MonoBehaviour
 	public static event FingerUpEventHandler OnFingerUp;
 
 	public static void RaiseFingerDown(Vector2 fingerPos) { if(OnFingerDown != null) OnFingerDown(0, fingerPos); }
-	public static void RaiseFingerMove(Vector2 fingerPos) { if(OnFingerMove != null) OnFingerMove(0, fingerPos); }
 	public static void RaiseFingerUp(Vector2 fingerPos, float timeHeldDown) { if(OnFingerUp != null) OnFingerUp(0, fingerPos, timeHeldDown); }
 }

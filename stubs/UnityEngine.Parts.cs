@@ -22,7 +22,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
@@ -59,7 +58,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int Abs(int value) { return Math.Abs(value); }
-		public static float Abs(float value) { return Math.Abs(value); }
 
 		// A critically damped spring toward target, with velocity kept by the caller.
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
@@ -259,8 +257,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool sleeping;
-		public void Sleep() { sleeping = true; }
+		public void Sleep() { }
 	}
 
 	public class GUITexture : Behaviour

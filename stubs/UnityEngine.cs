@@ -171,8 +171,6 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild(int index)
 		{
 			while(children.Count <= index)
@@ -552,7 +550,7 @@ namespace UnityEngine
 		public static int height = 640;
 	}
 
-	public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Escape, UpArrow }
 
 	public static class Input
 	{
