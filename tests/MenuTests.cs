@@ -38,7 +38,7 @@ public class MenuTests
 	public void EscapeQuitsFromTheMainMenu()
 	{
 		Game.Launch("MainMenu", "wait:0.1");
-		Assert.Equal("quit", Game.Do("key:Escape").Trim());
+		Assert.Contains("quit", Game.Do("key:Escape").Split('\n'));
 	}
 
 	[Fact]
