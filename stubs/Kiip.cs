@@ -12,5 +12,4 @@ public class Kiip
 	public static void ShowPoptart() { if(onShowPoptartEvent != null) onShowPoptartEvent(); }
 	public static void ShowModal() { if(onShowModalEvent != null) onShowModalEvent(); }
 	public static void DismissPoptart() { if(onDismissPoptartEvent != null) onDismissPoptartEvent(); }
-	public static void ClickNotification() { if(onClickNotificationEvent != null) onClickNotificationEvent(); }
 }
