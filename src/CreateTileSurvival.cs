@@ -492,6 +492,7 @@ public class CreateTileSurvival : MonoBehaviour
 		audio.clip = backgroundSound[randomBackground-1];
 		audio.Play();
 		async = Application.LoadLevelAdditiveAsync("Background"+randomBackground);
+		comparePrevious = randomBackground;
 	}
 
 	void NewGame()

@@ -10,18 +10,18 @@ public class FlamerateDisplay : MonoBehaviour {
     public GUIStyle textStyle;
  
     private void Start() {
-        timeA = Time.timeSinceLevelLoad;
+        timeA = Time.realtimeSinceStartup;
 		// Keeps the counter alive across scene changes.
 		DontDestroyOnLoad(this);
     }
  
     private void Update() {
-        if (Time.timeSinceLevelLoad - timeA <= 1) {
+        if (Time.realtimeSinceStartup - timeA <= 1) {
             fps++;
         } else {
             // Plus one counts the frame that closed the window.
             lastFPS = fps + 1;
-            timeA = Time.timeSinceLevelLoad;
+            timeA = Time.realtimeSinceStartup;
             fps = 0;
         }
     }

@@ -65,12 +65,12 @@ public class Shop : MonoBehaviour {
 			GameObject.Find("undoCount").GetComponent<exSpriteFont>().text = "" + mgItem.Get_ReversSpellFromPlayerpref();
 			GameObject.Find("dashCount").GetComponent<exSpriteFont>().text = "" + mgItem.Get_LeadTheWayFromPlayerpref();
 			GameObject.Find("flashCount").GetComponent<exSpriteFont>().text = "" + mgItem.Get_ShowTheWayFromPlayerpref();
-			GameObject.Find("LemonCount").GetComponent<exSpriteFont>().text = "" + PlayerStory.lemon;
+			GameObject.Find("LemonCount").GetComponent<exSpriteFont>().text = "" + mgItem.Get_WatermeloneFromPlayerpref();
 		}
 		else if(Application.loadedLevelName != "Shop")
 		{
 			GameObject.Find("undoCount").GetComponent<exSpriteFont>().text = "" + mgItem.Get_ReversSpellFromPlayerpref();
-			GameObject.Find("LemonCount").GetComponent<exSpriteFont>().text = "" + PlayerStory.lemon;
+			GameObject.Find("LemonCount").GetComponent<exSpriteFont>().text = "" + mgItem.Get_WatermeloneFromPlayerpref();
 		}
 	}
 
@@ -134,10 +134,12 @@ public class Shop : MonoBehaviour {
 				PlayerEndlessMode.lemon = mgItem.Get_WatermeloneFromPlayerpref();
 				PlayerSurvival.lemon = mgItem.Get_WatermeloneFromPlayerpref();
 				isSetAmount = true;
+				Time.timeScale = 1;
 				StartCoroutine(DismissThirdPanel(1.5f, "Thank you for your purchase!"));
 			}
 			else
 			{
+				Time.timeScale = 1;
 				StartCoroutine(DismissThirdPanel(1.5f, "Purchase failed."));
 			}
 		});
@@ -148,8 +150,7 @@ public class Shop : MonoBehaviour {
 		GameObject.Find("Text").GetComponent<exSpriteFont>().text = detail;
 		yield return new WaitForSeconds(time);
 		GameObject.Find("UiPanelManager").GetComponent<UIPanelManager>().BringIn(bringInBackPanel);
-		// Returning to the previous panel also pauses the game. timeScale 0 only works here
-		// because WaitForSeconds ran before it.
+		// Returning to the previous panel also pauses the game again.
 		Time.timeScale = 0;
 	}
 	

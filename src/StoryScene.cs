@@ -95,10 +95,7 @@ public class StoryScene : MonoBehaviour {
 			}
 			else if(Time.time > time + 10f)
 			{
-				Application.LoadLevel("Loading");
-				// Set after LoadLevel is called; in Unity the level change happens at the end of
-				// the frame, so the value is in place before the new scene starts.
-				LoadingScene.loadingScene = string.Empty;
+				Skip();
 			}
 
 			if(isAudioOnce4)

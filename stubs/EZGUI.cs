@@ -11,6 +11,7 @@ public class UIPanelManager : MonoBehaviour
 	public void BringIn(string panelName)
 	{
 		CurrentPanel = GameObject.Find(panelName).GetComponent<UIPanel>();
+		Host.Log("panel: " + panelName);
 	}
 }
 

@@ -230,9 +230,18 @@ namespace UnityEngine
 		public float volume = 1;
 		float playingUntil = -1;
 
-		public void Play() { if(clip != null) playingUntil = Time.realtimeSinceStartup + clip.length; }
+		public void Play()
+		{
+			if(clip == null) return;
+			playingUntil = Time.realtimeSinceStartup + clip.length;
+			Host.Log("sound: " + clip.name);
+		}
 
-		public void PlayOneShot(AudioClip sound) { playingUntil = Math.Max(playingUntil, Time.realtimeSinceStartup + sound.length); }
+		public void PlayOneShot(AudioClip sound)
+		{
+			playingUntil = Math.Max(playingUntil, Time.realtimeSinceStartup + sound.length);
+			Host.Log("sound: " + sound.name);
+		}
 
 		public bool isPlaying { get { return Time.realtimeSinceStartup < playingUntil; } }
 	}

@@ -124,6 +124,20 @@ public class ModeTests
 	}
 
 	[Fact]
+	public void SurvivalWithOneWorldOpenKeepsItsBackgroundAtLevelSix()
+	{
+		FromMenu("BtnSurvival");
+		string o = "";
+		for(int level = 2; level <= 6; level++)
+		{
+			CreateTileSurvival.isWinNext = true;
+			o += Game.Do("wait:2");
+		}
+		Assert.Equal("6", Game.Text("setLevel"));
+		Assert.DoesNotContain("scene added", o);
+	}
+
+	[Fact]
 	public void SurvivalRestartRebuildsFlashSpendsOneAndNewGameStartsOver()
 	{
 		FromMenu("BtnSurvival");

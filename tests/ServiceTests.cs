@@ -204,7 +204,7 @@ public class ServiceTests
 	{
 		Game.Launch("MainMenu", "wait:2.1");
 		Assert.Equal(31, Host.Live<FlamerateDisplay>().Single().lastFPS);
-		Game.Do("BtnItem", "wait:2.5");
+		Game.Do("BtnItem", "wait:3.5");
 		Assert.Equal("Shop", Application.loadedLevelName);
 		Assert.Equal(31, Host.Live<FlamerateDisplay>().Single().lastFPS);
 	}

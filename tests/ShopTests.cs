@@ -54,6 +54,9 @@ public class ShopTests
 		Game.Do("wait:0.1", "BtnBuyDash");
 		Assert.Equal("1", Game.Text("dashCount"));
 		Assert.Equal("35", Game.Text("LemonCount"));
+		PlayerPrefs.SetInt("Watermelone", 60);
+		Game.Launch(true, "EndlessMode", "wait:0.1");
+		Assert.Equal("60", Game.Text("LemonCount"));
 		Game.Launch("Survival");
 		PlayerPrefs.SetInt("Watermelone", 60);
 		Game.Do("wait:0.1", "BtnBuyUndo");
@@ -74,6 +77,14 @@ public class ShopTests
 		Assert.Equal("AddPanel", Panel.name);
 		Assert.Equal(40, PlayerPrefs.GetInt("Watermelone"));
 		Assert.Equal("40", Game.Text("melonAmount"));
+	}
+
+	[Fact]
+	public void MelonPackAnsweredInAPausedLevelBringsBackItsPanelAndPausesAgain()
+	{
+		Game.Launch("World1", "wait:1", "btnFlash", "wait:1", "EmptyMelon", "BtnMelon1", "wait:1.6");
+		Assert.Equal("AddPanel", Panel.name);
+		Assert.Equal(0, Time.timeScale);
 	}
 
 	[Fact]

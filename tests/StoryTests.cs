@@ -15,7 +15,7 @@ public class StoryTests
 	static string[] Ads(string output) { return output.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("ad request")).ToArray(); }
 
 	[Fact]
-	public void StoryPanelsFollowTheirAnimationsAndSoundsThenOpenTheChosenWorld()
+	public void StoryPanelsFollowTheirAnimationsAndSoundsThenOpenTheTutorialFirst()
 	{
 		Game.Launch("LevelList", "wait:0.1", "lv1", "wait:0.2");
 		Assert.Equal("Story", Application.loadedLevelName);
@@ -36,7 +36,7 @@ public class StoryTests
 		Game.Do("wait:33");
 		Assert.Equal("Story", Application.loadedLevelName);
 		Assert.Contains("scene: Loading", Game.Do("wait:2"));
-		Assert.Equal("World1", Application.loadedLevelName);
+		Assert.Equal("toturial", Application.loadedLevelName);
 	}
 
 	[Fact]
