@@ -127,6 +127,7 @@ public class Shop : MonoBehaviour {
 	{
 		AppStore.Purchase(pack, delegate(bool paid)
 		{
+			Time.timeScale = 1;
 			if(paid)
 			{
 				mgItem.Set_WatermeloneToPlayerpref(mgItem.Get_WatermeloneFromPlayerpref() + melon);
@@ -134,12 +135,10 @@ public class Shop : MonoBehaviour {
 				PlayerEndlessMode.lemon = mgItem.Get_WatermeloneFromPlayerpref();
 				PlayerSurvival.lemon = mgItem.Get_WatermeloneFromPlayerpref();
 				isSetAmount = true;
-				Time.timeScale = 1;
 				StartCoroutine(DismissThirdPanel(1.5f, "Thank you for your purchase!"));
 			}
 			else
 			{
-				Time.timeScale = 1;
 				StartCoroutine(DismissThirdPanel(1.5f, "Purchase failed."));
 			}
 		});
