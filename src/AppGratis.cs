@@ -42,6 +42,8 @@ using System.Collections;
 		WWW txt = new WWW(urlTxt);
 		
 		yield return (img);
+		// The link is read from txt below, so it must have arrived too.
+		yield return (txt);
 		print (img.error);
 		
 		if(img.error==null){

@@ -263,6 +263,7 @@ public class CreateTileChristmas : MonoBehaviour {
 		if(mgItem.Get_ShowTheWayFromPlayerpref() > 0)
 		{
 			showWayOneRun = true ;
+			ind = 0;
 			particleClone = (Transform)Instantiate(showWay,showPos[0],Quaternion.identity);
 			GameObject.Find("dismissBtn").animation.Play("disBtnAnimate");
 			

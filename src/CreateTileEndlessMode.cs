@@ -286,6 +286,11 @@ public class CreateTileEndlessMode : MonoBehaviour
         {
             GameObject.Destroy(cube);
         }
+        GameObject[] deleteLemon = GameObject.FindGameObjectsWithTag("lemon");
+        foreach (GameObject lemon in deleteLemon)
+        {
+            GameObject.Destroy(lemon);
+        }
         GameObject.Find("WinPanel").transform.localPosition = new Vector3(0, 30, 0);
         GameObject.Find("Player").transform.position = new Vector3(50, 50, 0);
         GameObject.Destroy(GameObject.Find("crystalDestroy(Clone)"));
@@ -362,6 +367,7 @@ public class CreateTileEndlessMode : MonoBehaviour
         if (mgItem.Get_ShowTheWayFromPlayerpref() > 0)
         {
             showWayOneRun = true;
+            ind = 0;
             particleClone = (Transform)Instantiate(showWay, showPos[0], Quaternion.identity);
             GameObject.Find("dismissBtn").animation.Play("disBtnAnimate");
             mgItem.Set_ShowTheWayToPlayerpref(mgItem.Get_ShowTheWayFromPlayerpref() - 1);

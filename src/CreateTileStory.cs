@@ -252,6 +252,13 @@ public class CreateTileStory : MonoBehaviour {
             {
                 Destroy(usedBox);
             }
+            GameObject[] ls_lemon = GameObject.FindGameObjectsWithTag("lemon");
+            foreach (GameObject lemon in ls_lemon)
+            {
+                Destroy(lemon);
+            }
+            // Pending lemon coroutines of the old level must not spawn into the new one.
+            StopAllCoroutines();
 
         }
         GameObject.Find("FadeScreen").transform.position = new Vector3(0, 0, 0);
@@ -303,6 +310,7 @@ public class CreateTileStory : MonoBehaviour {
     {
         if ( mgItem.Get_ShowTheWayFromPlayerpref() > 0){
             showWayOneRun = true;
+            ind = 0;
             particleClone = (Transform)Transform.Instantiate(showWay, showPos[0], Quaternion.identity);
 
             GameObject.Find("dismissBtn").animation.Play("disBtnAnimate");

@@ -255,6 +255,11 @@ public class CreateTileSurvival : MonoBehaviour
 		{
 			Destroy(obj);
 		}
+		GameObject[] arrLemonObj = GameObject.FindGameObjectsWithTag("lemon");
+		foreach (GameObject obj in arrLemonObj)
+		{
+			Destroy(obj);
+		}
 		GameObject.Find("Player").transform.position = new Vector3(50, 50, 0);
 		Destroy(GameObject.Find("crystalDestroy(Clone)"));
 	}
@@ -305,6 +310,7 @@ public class CreateTileSurvival : MonoBehaviour
 		if(mgItem.Get_ShowTheWayFromPlayerpref() > 0)
 		{
 			showWayOneRun = true;
+			ind = 0;
 			// Needs showPos filled by a restart; using it before the first restart would fail.
 			particleClone = Instantiate(showWay,showPos[0],Quaternion.identity) as Transform;
 			GameObject.Find("dismissBtn").animation.Play("disBtnAnimate");

@@ -127,9 +127,9 @@ public class LvFive : MonoBehaviour {
 		transform.position=new Vector3(transform.position.x,30,35);
 		GameObject.Find("WorldSelection").transform.position=new Vector3(0,0,25);
 		
-		// Levels 61 to 75, hiding buttons and, for locked ones, their lock objects.
-		for(int i=61 ; i<76 ; i++){
-			if(i<=FingerTap.currentLv){
+		// Buttons 1 to 15 (levels 61 to 75), hiding buttons and, for locked ones, their lock objects.
+		for(int i=1 ; i<16 ; i++){
+			if(i+60<=FingerTap.currentLv){
 				GameObject.Find(""+i).animation.Stop("lvAnimate");
 				GameObject.Find(""+i).transform.localScale=new Vector3(0,0,1);
 			}else{

@@ -108,10 +108,9 @@ public class LvFour : MonoBehaviour {
 		isMove = false;
 		transform.position = new Vector3 (transform.position.x, 30, 35);
 		GameObject.Find("WorldSelection").transform.position = new Vector3 (0, 0, 25);
-		// Loops over level numbers 46 to 60, but the buttons are named "1" to "15", so these names
-		// may point to different objects.
-		for(int i = 46; i < 61; i++) {
-			if(i <= FingerTap.currentLv) {
+		// Loops over the buttons "1" to "15", which stand for levels 46 to 60.
+		for(int i = 1; i < 16; i++) {
+			if(i + 45 <= FingerTap.currentLv) {
 				GameObject.Find("" + i).animation.Stop("lvAnimate");
 				GameObject.Find("" + i).transform.localScale = new Vector3(0, 0, 1);
 			}

@@ -58,16 +58,18 @@ public class LvSix : MonoBehaviour {
 		}
 		if(isAnimate  && Time.time > time + 0.07f) {
 			lv++;
-			// Button lv stands for level lv + 75; for example, button 1 is level 76.
+			// Button lv stands for level lv + 75; for example, button 1 is level 76. Level 90's stars
+			// go on button 16, which is shown in place of button 15.
+			string button = "" + (lv == 15 ? 16 : lv);
 			if(fxScore.Get_FixedHightStarByLevel(lv + 75) >= 1 ) {
-				GameObject.Find("" + lv).transform.GetChild(0).localScale = new Vector3(1, 1, 1);
-				GameObject.Find("" + lv).transform.GetChild(1).localScale = new Vector3(1, 1, 1);
+				GameObject.Find(button).transform.GetChild(0).localScale = new Vector3(1, 1, 1);
+				GameObject.Find(button).transform.GetChild(1).localScale = new Vector3(1, 1, 1);
 			}
 			if(fxScore.Get_FixedHightStarByLevel(lv + 75) >= 2) {
-				GameObject.Find("" + lv).transform.GetChild(2).localScale = new Vector3(1, 1, 1);
+				GameObject.Find(button).transform.GetChild(2).localScale = new Vector3(1, 1, 1);
 			}
 			if(fxScore.Get_FixedHightStarByLevel(lv + 75) == 3) {
-				GameObject.Find("" + lv).transform.GetChild(3).localScale = new Vector3(1, 1, 1);
+				GameObject.Find(button).transform.GetChild(3).localScale = new Vector3(1, 1, 1);
 			}
 			// On the last step, button 16 is shown instead of button 15. In the locked branch,
 			// overlay "l15" is played before the switch.
@@ -107,9 +109,10 @@ public class LvSix : MonoBehaviour {
 		isMove = false;
 		transform.position = new Vector3 (transform.position.x, 30, 35);
 		GameObject.Find("WorldSelection").transform.position = new Vector3 (0, 0, 25);
-		// Loops over level numbers 76 to 90, but the buttons use local names.
-		for(int i = 76; i < 91; i++) {
-			if(i <= FingerTap.currentLv) {
+		// Loops over the buttons "1" to "16", which stand for levels 76 to 90; button 16 is shown
+		// in place of button 15.
+		for(int i = 1; i < 17; i++) {
+			if(i + 75 <= FingerTap.currentLv) {
 				GameObject.Find("" + i).animation.Stop("lvAnimate");
 				GameObject.Find("" + i).transform.localScale = new Vector3(0, 0, 1);
 			}

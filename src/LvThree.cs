@@ -101,9 +101,9 @@ public class LvThree : MonoBehaviour {
 		isMove = false;
 		transform.position = new Vector3 (transform.position.x, 30, 35);
 		GameObject.Find("WorldSelection").transform.position = new Vector3 (0, 0, 25);
-		// Loops over level numbers 31 to 45, while the buttons are named "1" to "15".
-		for(int i = 31; i < 46; i++) {
-			if(i <= FingerTap.currentLv) {
+		// Loops over the buttons "1" to "15", which stand for levels 31 to 45.
+		for(int i = 1; i < 16; i++) {
+			if(i + 30 <= FingerTap.currentLv) {
 				GameObject.Find("" + i).animation.Stop("lvAnimate");
 				GameObject.Find("" + i).transform.localScale = new Vector3(0, 0, 1);
 			}

@@ -102,9 +102,9 @@ public class LvTwo : MonoBehaviour {
 		// Unlike the other worlds, the panel is parked at y 20 here instead of 30.
 		transform.position = new Vector3 (transform.position.x, 20, 35);
 		GameObject.Find("WorldSelection").transform.position = new Vector3 (0, 0, 25);
-		// Loops over level numbers 16 to 30, while the buttons are named "1" to "15".
-		for(int i = 16; i < 31; i++) {
-			if(i <= FingerTap.currentLv) {
+		// Loops over the buttons "1" to "15", which stand for levels 16 to 30.
+		for(int i = 1; i < 16; i++) {
+			if(i + 15 <= FingerTap.currentLv) {
 				GameObject.Find("" + i).animation.Stop("lvAnimate");
 				GameObject.Find("" + i).transform.localScale = new Vector3(0, 0, 1);
 			}

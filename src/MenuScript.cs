@@ -180,7 +180,7 @@ public class MenuScript : MonoBehaviour {
 	void BtnCredit()
 	{
 		GameObject.Find("creditBg").animation.Play("creditBringin");
-		StartCoroutine_Auto (CreditName ());
+		StartCoroutine ("CreditName");
 		
 	}
 	
@@ -190,8 +190,8 @@ public class MenuScript : MonoBehaviour {
 		GameObject.Find("CreditName").animation.Stop("creditName");
 		GameObject.Find("CreditName").transform.position = new Vector3(0,-13.23916f,-1);
 		// Stops the pending CreditName coroutine, so a quick dismiss within 0.7 s does not restart
-		// the scroll.
-		StopAllCoroutines();
+		// the scroll; the Christmas button's coroutines go on.
+		StopCoroutine("CreditName");
 	}
 
 	IEnumerator CreditName() 

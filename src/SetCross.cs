@@ -1031,7 +1031,7 @@ public class SetCross
         }
         else if (PosDire == "BlockDown")
         {
-            blockcount = 7 - (endInd / 10 + 1);
+            blockcount = 7 - endInd / 10 + 1;
             for (int i = 1; i < blockcount; i++)
             {
                 if (crossArray[endInd + i * 10] == 0 && CheckThroughtCross(endInd + i * 10))
@@ -1044,7 +1044,7 @@ public class SetCross
         }
         else if (PosDire == "BlockRight")
         {
-            blockcount = 9 - endInd % 10;
+            blockcount = 9 - endInd % 10 + 1;
             for (int i = 1; i < blockcount; i++)
             {
                 if (crossArray[endInd + i] == 0 && CheckThroughtCross(endInd + i))
@@ -1057,7 +1057,7 @@ public class SetCross
         }
         else if (PosDire == "BlockLeft")
         {
-            blockcount = endInd % 10;
+            blockcount = endInd % 10 + 1;
             for (int i = 1; i < blockcount; i++)
             {
                 if (crossArray[endInd - i] == 0 && CheckThroughtCross(endInd - i))

@@ -238,6 +238,21 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
+		/// <summary>The named form: only it can be stopped by name.</summary>
+		public Coroutine StartCoroutine(string methodName)
+		{
+			IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
+			Coroutine c = StartCoroutine(routine);
+			c.method = methodName;
+			return c;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach(Coroutine c in Host.coroutines)
+				if(c.owner == this && c.method == methodName) c.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach(Coroutine c in Host.coroutines)
@@ -268,6 +283,7 @@ namespace UnityEngine
 		float resumeAt;
 		int frame;
 		internal bool done;
+		internal string method;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 

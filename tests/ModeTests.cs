@@ -8,6 +8,12 @@ public class ModeTests
 
 	static GameObject[] Tiles() { return GameObject.FindGameObjectsWithTag("cube"); }
 
+	static Vector3 Ground(string name)
+	{
+		Vector3 p = Game.Position(name);
+		return new Vector3(p.x, 0, p.z);
+	}
+
 	static int Length(int[] route) { return route.Count(step => step != 0); }
 
 	static Vector3 StartTile(int[] route)
@@ -48,7 +54,10 @@ public class ModeTests
 	public void EndlessNextBuildsTheNextLevelAndEveryFifthMayBringANewBackgroundAndMusic()
 	{
 		Assert.Contains("scene added: Background2", FromMenu("BtnEndless", 90));
-		string o = Game.Do("btnNext", "wait:2", "btnNext", "wait:2", "btnNext", "wait:2", "btnNext", "wait:2");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("lemon"));
+		Game.Do("btnNext");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("lemon"));
+		string o = Game.Do("wait:2", "btnNext", "wait:2", "btnNext", "wait:2", "btnNext", "wait:2");
 		Assert.Equal("5", Game.Text("setLevel"));
 		Assert.DoesNotContain("scene added", o);
 		Assert.Equal(StartTile(PlayerEndlessMode.tempCrossArray), Game.Position("Player"));
@@ -93,11 +102,16 @@ public class ModeTests
 	public void EndlessFlashSpendsOneAndWithNoneLeftOpensTheShop()
 	{
 		FromMenu("BtnEndless");
-		PlayerPrefs.SetInt("ShowTheWay", 1);
+		PlayerPrefs.SetInt("ShowTheWay", 2);
 		Game.Do("btnFlash");
-		Assert.Equal("0", Game.Text("flashCount"));
+		Assert.Equal("1", Game.Text("flashCount"));
 		Assert.Equal(StartTile(PlayerEndlessMode.tempCrossArray) + new Vector3(0, 0.5f, 0), Game.Position("showWay(Clone)"));
-		Game.Do("wait:6", "btnFlash", "wait:0.6");
+		// a second hint plays the route again and ends
+		Game.Do("wait:6", "btnFlash", "wait:0.5");
+		Assert.NotEqual(StartTile(PlayerEndlessMode.tempCrossArray), Ground("showWay(Clone)"));
+		Game.Do("wait:6");
+		Assert.Null(GameObject.Find("showWay(Clone)"));
+		Game.Do("btnFlash", "wait:0.6");
 		Assert.Null(GameObject.Find("showWay(Clone)"));
 		Assert.Equal("FlashPanel", Panel());
 		Assert.Equal(0, Time.timeScale);
@@ -111,13 +125,20 @@ public class ModeTests
 		Assert.Equal("1", Game.Text("setLevel"));
 		Assert.Equal(Length(PlayerSurvival.tempCrossArray), Tiles().Length);
 		Assert.Equal(StartTile(PlayerSurvival.tempCrossArray), Game.Position("Player"));
-		string o = "";
+		string o = Game.Do("wait:1");
+		int lemons = 0;
 		for(int level = 2; level <= 6; level++)
 		{
+			lemons += GameObject.FindGameObjectsWithTag("lemon").Length;
 			CreateTileSurvival.isWinNext = true;
-			o += Game.Do("wait:2");
+			o += Game.Do("wait:0.1");
+			// the old level's lemons go with it
+			// the old level's lemons go with it
+			Assert.Empty(GameObject.FindGameObjectsWithTag("lemon"));
+			o += Game.Do("wait:1.9");
 			Assert.Equal("" + level, Game.Text("setLevel"));
 		}
+		Assert.True(lemons > 0);
 		Assert.Contains("scene added: Background", o);
 		Assert.Equal(Length(PlayerSurvival.tempCrossArray), Tiles().Length);
 		Assert.Equal(StartTile(PlayerSurvival.tempCrossArray), Game.Position("Player"));
@@ -149,6 +170,9 @@ public class ModeTests
 		Game.Do("btnFlash");
 		Assert.Equal("1", Game.Text("flashCount"));
 		Assert.Equal(StartTile(PlayerSurvival.tempCrossArray) + new Vector3(0, 0.5f, 0), Game.Position("showWay(Clone)"));
+		// the second hint plays the route again
+		Game.Do("wait:6", "btnFlash", "wait:0.5");
+		Assert.NotEqual(StartTile(PlayerSurvival.tempCrossArray), Ground("showWay(Clone)"));
 		PlayerPrefs.SetInt("SurvivalScore", 30);
 		Game.Do("btnNext", "wait:1", "NewGame", "wait:1");
 		Assert.Equal("1", Game.Text("setLevel"));
@@ -202,11 +226,14 @@ public class ModeTests
 	{
 		Game.Launch("MainMenu", "wait:0.1");
 		PlayerPrefs.SetInt("toturial", 1);
-		PlayerPrefs.SetInt("ShowTheWay", 1);
+		PlayerPrefs.SetInt("ShowTheWay", 2);
 		Game.Launch(true, "ChristmasWorldSeletion", "wait:0.1", "lv1", "wait:3", "btnFlash");
-		Assert.Equal("0", Game.Text("flashCount"));
+		Assert.Equal("1", Game.Text("flashCount"));
 		Assert.Equal(new Vector3(0, 0.5f, -6), Game.Position("showWay(Clone)"));
-		Game.Do("btnFlash", "wait:0.6");
+		// the second hint plays the route again
+		Game.Do("wait:10", "btnFlash", "wait:0.5");
+		Assert.NotEqual(new Vector3(0, 0, -6), Ground("showWay(Clone)"));
+		Game.Do("wait:10", "btnFlash", "wait:0.6");
 		Assert.Equal("FlashPanel", Panel());
 		Assert.Equal(0, Time.timeScale);
 	}

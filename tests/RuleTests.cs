@@ -34,6 +34,12 @@ public class RuleTests
 				if(level < 6) Assert.True(cross.GetCrossCount() >= 10);
 			}
 		}
+		// this route only reaches its length through a single step into the bottom rows or the edge columns
+		UnityEngine.Random.seed = 76;
+		SetCross full = new SetCross();
+		full.SetLevel(16);
+		full.SetNextCross();
+		Assert.Equal(full.GetMaxCross(), full.GetCrossCount());
 	}
 
 	[Fact]
@@ -140,6 +146,13 @@ public class RuleTests
 		Game.Do("tap:WorldList2", "wait:2");
 		Func<int, int> shown = b => Enumerable.Range(1, 3).Count(s => GameObject.Find("" + b).transform.GetChild(s).localScale == Vector3.one);
 		Assert.Equal(new[] { 3, 1, 2, 0 }, new[] { 1, 2, 3, 4 }.Select(shown));
+		// world six shows level 90 on button 16, with its stars
+		PlayerPrefs.SetInt("level", 90);
+		PlayerPrefs.SetString("FixedScore", new string('0', 89) + "3000");
+		Game.Launch(true, "WorldSelection");
+		for(int star = 0; star < 4; star++) GameObject.Find("16").transform.GetChild(star).localScale = Vector3.zero;
+		Game.Do("wait:0.1", "tap:WorldList6", "wait:3");
+		Assert.Equal(3, shown(16));
 		Assert.Equal(0, new FixedScores().Get_FixedHightStarByLevel(94));
 	}
 }

@@ -139,7 +139,11 @@ public class StoryTests
 		Game.Do("wait:1");
 		Assert.Equal(10, Tiles().Length);
 		Assert.Equal(new Vector3(16, 0, -12), Game.Position("Player"));
-		Game.Do("btnNext", "wait:1");
+		Game.Do("wait:1");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("lemon"));
+		// the old level's lemons go, and the new level's come no sooner than a second after
+		Game.Do("btnNext", "wait:0.9");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("lemon"));
 		Assert.Equal("3", Game.Text("setLevel"));
 		// level 3: 10 route cells from cell 20
 		Assert.Equal(10, Tiles().Length);
@@ -169,16 +173,20 @@ public class StoryTests
 	public void FlashSpendsOneToShowTheRouteAndWithNoneLeftOpensTheShop()
 	{
 		Game.Launch("LevelList", "wait:0.1", "lv2", "wait:3");
-		PlayerPrefs.SetInt("ShowTheWay", 1);
+		PlayerPrefs.SetInt("ShowTheWay", 2);
+		for(int hint = 1; hint >= 0; hint--)
+		{
+			Game.Do("btnFlash");
+			Assert.Equal(hint, PlayerPrefs.GetInt("ShowTheWay"));
+			Assert.Equal("" + hint, Game.Text("flashCount"));
+			Transform marker = GameObject.Find("showWay(Clone)").transform;
+			// ten route cells, a quarter second each, the last at (8, 0, -8)
+			Game.Do("wait:2.6");
+			Assert.Equal(8, marker.position.x, 0);
+			Assert.Equal(-8, marker.position.z, 0);
+			Game.Do("wait:1");
+		}
 		Game.Do("btnFlash");
-		Assert.Equal(0, PlayerPrefs.GetInt("ShowTheWay"));
-		Assert.Equal("0", Game.Text("flashCount"));
-		Transform marker = GameObject.Find("showWay(Clone)").transform;
-		// ten route cells, a quarter second each, the last at (8, 0, -8)
-		Game.Do("wait:2.6");
-		Assert.Equal(8, marker.position.x, 0);
-		Assert.Equal(-8, marker.position.z, 0);
-		Game.Do("wait:1", "btnFlash");
 		Assert.Null(GameObject.Find("showWay(Clone)"));
 		Assert.Equal("ShopPanel", Panel());
 		Game.Do("wait:0.6");
