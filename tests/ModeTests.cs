@@ -8,6 +8,18 @@ public class ModeTests
 
 	static GameObject[] Tiles() { return GameObject.FindGameObjectsWithTag("cube"); }
 
+	/// <summary>Two hints from a stock of two: each starts its marker on the route's first tile and walks it.</summary>
+	static void TwoHints(int[] route)
+	{
+		PlayerPrefs.SetInt("ShowTheWay", 2);
+		Game.Do("btnFlash");
+		Assert.Equal("1", Game.Text("flashCount"));
+		Assert.Equal(StartTile(route) + new Vector3(0, 0.5f, 0), Game.Position("showWay(Clone)"));
+		// the second hint plays the route again
+		Game.Do("wait:6", "btnFlash", "wait:0.5");
+		Assert.NotEqual(StartTile(route), Ground("showWay(Clone)"));
+	}
+
 	static Vector3 Ground(string name)
 	{
 		Vector3 p = Game.Position(name);
@@ -102,13 +114,8 @@ public class ModeTests
 	public void EndlessFlashSpendsOneAndWithNoneLeftOpensTheShop()
 	{
 		FromMenu("BtnEndless");
-		PlayerPrefs.SetInt("ShowTheWay", 2);
-		Game.Do("btnFlash");
-		Assert.Equal("1", Game.Text("flashCount"));
-		Assert.Equal(StartTile(PlayerEndlessMode.tempCrossArray) + new Vector3(0, 0.5f, 0), Game.Position("showWay(Clone)"));
-		// a second hint plays the route again and ends
-		Game.Do("wait:6", "btnFlash", "wait:0.5");
-		Assert.NotEqual(StartTile(PlayerEndlessMode.tempCrossArray), Ground("showWay(Clone)"));
+		TwoHints(PlayerEndlessMode.tempCrossArray);
+		// the second hint ends too
 		Game.Do("wait:6");
 		Assert.Null(GameObject.Find("showWay(Clone)"));
 		Game.Do("btnFlash", "wait:0.6");
@@ -166,13 +173,7 @@ public class ModeTests
 		Assert.Empty(Tiles());
 		Game.Do("wait:1");
 		Assert.Equal(Length(PlayerSurvival.tempCrossArray), Tiles().Length);
-		PlayerPrefs.SetInt("ShowTheWay", 2);
-		Game.Do("btnFlash");
-		Assert.Equal("1", Game.Text("flashCount"));
-		Assert.Equal(StartTile(PlayerSurvival.tempCrossArray) + new Vector3(0, 0.5f, 0), Game.Position("showWay(Clone)"));
-		// the second hint plays the route again
-		Game.Do("wait:6", "btnFlash", "wait:0.5");
-		Assert.NotEqual(StartTile(PlayerSurvival.tempCrossArray), Ground("showWay(Clone)"));
+		TwoHints(PlayerSurvival.tempCrossArray);
 		PlayerPrefs.SetInt("SurvivalScore", 30);
 		Game.Do("btnNext", "wait:1", "NewGame", "wait:1");
 		Assert.Equal("1", Game.Text("setLevel"));
