@@ -51,7 +51,7 @@ public class CreateTileEndlessMode : MonoBehaviour
             {
                 calLenght = calLenght + 10;
                 calZ = calZ - 2;
-                calX = 00;
+                calX = 0;
                 // Undoes the loop's increment so no cell index is skipped at a row break.
                 i--;
             }

@@ -166,9 +166,9 @@ public class CreateTileStory : MonoBehaviour {
             }
             else if (fixlevel.getCrossArray(i) == lsItem)
             {
-                Transform cr_lt = (Transform)Transform.Instantiate(lastTile, cubepos[i], Quaternion.identity);
-                Transform cr_ct = (Transform)Transform.Instantiate(crystal, cubepos[i], Quaternion.identity);
-                Transform cr_ctCreate = (Transform)Transform.Instantiate(crystalCreate, new Vector3(pos.x+.1f, pos.y-.6f, pos.z+.1f), Quaternion.identity);
+                Transform.Instantiate(lastTile, cubepos[i], Quaternion.identity);
+                Transform.Instantiate(crystal, cubepos[i], Quaternion.identity);
+                Transform.Instantiate(crystalCreate, new Vector3(pos.x+.1f, pos.y-.6f, pos.z+.1f), Quaternion.identity);
             }
         }
     }
@@ -393,7 +393,7 @@ public class CreateTileStory : MonoBehaviour {
     {
         int rdTile = UnityEngine.Random.Range(0, 5);
         // arrRandom holds 1-based values, hence the -1.
-        Transform clone = (Transform)Transform.Instantiate(tile[arrRandom[rdTile] - 1], cubepos[index], Quaternion.identity);
+        Transform.Instantiate(tile[arrRandom[rdTile] - 1], cubepos[index], Quaternion.identity);
     }
     IEnumerator CreateWaterLemon(Vector3 createPos, float time)
     {

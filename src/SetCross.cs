@@ -58,7 +58,7 @@ public class SetCross
     {
         // Truncating a draw from 1 to 44.99 gives an integer 1 to 44, one per entry in
         // GetStartInd.
-        int temp = (int)Random.Range(1, 44.99f); ;
+        int temp = (int)Random.Range(1, 44.99f);
         GetStartInd(temp);
        
         if (temp > 0 && temp < 13)
@@ -2528,12 +2528,11 @@ public class SetCross
     {
 
         bool retVal = false;
-        string ctStr = crossTypeStr;
         int endInd = eInd;
         // Tokens are a direction letter with an optional single-digit step count. "r2" means two
         // cells right, and a bare "r" means one cell. Only the landing cell of each token is
         // checked and later numbered. Any cells it jumps over are left untouched.
-        string[] point = ctStr.Split(',');
+        string[] point = crossTypeStr.Split(',');
         int count = 0;
         int tempInd = endInd;
         int tempInd2 = tempInd;
@@ -2752,12 +2751,11 @@ public class SetCross
     public void SetCrossType(string crossTypeStr, int eInd)
     {
        
-       string ctStr = crossTypeStr;
         int endInd = eInd;
         // The count is taken before any writes, so numbering stays consecutive across the tokens
         // of one shape. For example, with 7 points placed, a three-token shape writes 8, 9 and 10.
         int crossCount = GetCrossCount() + 1;
-        string[] point = ctStr.Split(',');
+        string[] point = crossTypeStr.Split(',');
         int tempInd = endInd;
         for (int i = 0; i < point.Length; i++)
         {
