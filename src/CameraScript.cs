@@ -32,9 +32,9 @@ public class CameraScript : MonoBehaviour {
 			
 			Vector3 bPos=camera.WorldToScreenPoint(buttonPosition[i].position);
 			// Reusing the button's own screen depth keeps its distance from the camera unchanged.
-			Vector3 WorldPosPos=camera.ScreenToWorldPoint(new Vector3(newX,newY,bPos.z));
+			Vector3 worldPos=camera.ScreenToWorldPoint(new Vector3(newX,newY,bPos.z));
 			
-			buttonPosition[i].position=WorldPosPos;
+			buttonPosition[i].position=worldPos;
 		}
 	}
 	

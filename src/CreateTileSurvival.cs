@@ -12,7 +12,7 @@ public class CreateTileSurvival : MonoBehaviour
 	public Transform crystal;
 	public static bool restart = false; 
 	SurvivalScores svScore = new SurvivalScores();
-	public static int endlessLv = 0;
+	public static int survivalLv = 0;
 	int[] arrRandom = new int[5];
 
 	float moveSpeed = 0.15f;
@@ -44,7 +44,7 @@ public class CreateTileSurvival : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		endlessLv = 1;
+		survivalLv = 1;
 
 		//position
 		float x = 0.0f;
@@ -71,7 +71,7 @@ public class CreateTileSurvival : MonoBehaviour
 			}
 		}
 
-		dyLevel.SetLevel(endlessLv);
+		dyLevel.SetLevel(survivalLv);
 		dyLevel.SetNextCross();
 		showSpeed = Time.time;
 		StartCoroutine(DismissLoading());
@@ -98,7 +98,7 @@ public class CreateTileSurvival : MonoBehaviour
 		if(restart == true)
 		{
 			isAudio = true;
-			GameObject.Find("setLevel").GetComponent<exSpriteFont>().text = string.Empty + endlessLv;
+			GameObject.Find("setLevel").GetComponent<exSpriteFont>().text = string.Empty + survivalLv;
 			PlayerSurvival.tempCrossArray = new int[80];
 
 			for(int a = 0;a < 80;a++)
@@ -217,15 +217,15 @@ public class CreateTileSurvival : MonoBehaviour
 	{
 
 		Time.timeScale = 1;
-		endlessLv++;
+		survivalLv++;
 
-		dyLevel.SetLevel(endlessLv);
+		dyLevel.SetLevel(survivalLv);
 		dyLevel.SetNextCross();
 
 
 		// A new world may be picked on levels 1, 6, 11 and so on. comparePrevious is checked right
 		// after StartCoroutine, and RandomBackground only updates it after some yields.
-		if(endlessLv % 5 == 1)
+		if(survivalLv % 5 == 1)
 		{
 			StartCoroutine(RandomBackground());
 			if(comparePrevious != randomBackground)
@@ -504,8 +504,8 @@ public class CreateTileSurvival : MonoBehaviour
 	void NewGame()
 	{
 		svScore.Set_SurvivalScoreToPlayerpref(0);
-		endlessLv = 1;
-		dyLevel.SetLevel(endlessLv);
+		survivalLv = 1;
+		dyLevel.SetLevel(survivalLv);
 		dyLevel.SetNextCross();
 		GameObject.Find("UiPanelManager").GetComponent<UIPanelManager>().BringIn("GameplayButton");
 		btnRestart ();

@@ -58,7 +58,7 @@ public class LvFive : MonoBehaviour {
 
 			world5.localScale=new Vector3(sx,sy,world5.localScale.z);
 			
-			GameObject.Find("btnBack1").transform.position=LvOne.vec3;
+			GameObject.Find("btnBack1").transform.position=LvOne.backPosition;
 			
 			
 			// SmoothDamp only nears its target, so x and scale are tested against values just

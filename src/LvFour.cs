@@ -50,7 +50,7 @@ public class LvFour : MonoBehaviour {
 			transform.position = new Vector3(Mathf.SmoothDamp(transform.position.x, -7f, ref velx, 0.15f), transform.position.y, transform.position.z);
 			Transform myWorld = GameObject.Find("world4").transform; 
 			myWorld.localScale = new Vector3(Mathf.SmoothDamp(myWorld.localScale.x, 1.4f, ref scx, 0.15f), Mathf.SmoothDamp(myWorld.localScale.y, 1.4f, ref scy, 0.15f), myWorld.localScale.z);
-			GameObject.Find("btnBack1").transform.position = LvOne.vec3;
+			GameObject.Find("btnBack1").transform.position = LvOne.backPosition;
 			// SmoothDamp only nears its target and never lands exactly on it, so the slide counts
 			// as done within 0.025 of -7 and a scale of 1.375 instead of 1.4.
 			if(transform.position.x <= -6.975f)

@@ -14,14 +14,14 @@ public class LvOne : MonoBehaviour {
 	private float	scy = 0.0f;
 	public static bool isClick = false;
 	private int		lv = 0;
-	public static Vector3 vec3;
+	public static Vector3 backPosition;
 	public Transform buttonLevel;
 	public Transform[] levelWorld ;
 	private FixedScores fxScore = new FixedScores();
 
 	void Start () {
 		// Saved once so the other worlds can put btnBack1 in the same place.
-		vec3 = GameObject.Find("btnBackMain").transform.position;
+		backPosition = GameObject.Find("btnBackMain").transform.position;
 	}
 
 	// Update is called once per frame
@@ -40,7 +40,7 @@ public class LvOne : MonoBehaviour {
 			transform.position = new Vector3(Mathf.SmoothDamp(transform.position.x, -7f, ref velx, 0.15f), transform.position.y, transform.position.z);
 			Transform myWorld = GameObject.Find("world1").transform; 
 			myWorld.localScale = new Vector3(Mathf.SmoothDamp(myWorld.localScale.x, 1.4f, ref scx, 0.15f), Mathf.SmoothDamp(myWorld.localScale.y, 1.4f, ref scy, 0.15f), myWorld.localScale.z);
-			GameObject.Find("btnBack1").transform.position = vec3;
+			GameObject.Find("btnBack1").transform.position = backPosition;
 			// SmoothDamp only nears its target, so the slide counts as done within 0.025 of -7 and
 			// a scale of 1.375 instead of 1.4.
 			if(transform.position.x <= -6.975f)

@@ -46,7 +46,7 @@ public class LvSix : MonoBehaviour {
 			transform.position = new Vector3(Mathf.SmoothDamp(transform.position.x, -7f, ref velx, 0.15f), transform.position.y, transform.position.z);
 			Transform myWorld = GameObject.Find("world6").transform; 
 			myWorld.localScale = new Vector3(Mathf.SmoothDamp(myWorld.localScale.x, 1.4f, ref scx, 0.15f), Mathf.SmoothDamp(myWorld.localScale.y, 1.4f, ref scy, 0.15f), myWorld.localScale.z);
-			GameObject.Find("btnBack1").transform.position = LvOne.vec3;
+			GameObject.Find("btnBack1").transform.position = LvOne.backPosition;
 			// The slide and scale thresholds allow for SmoothDamp never landing exactly on its
 			// target.
 			if(transform.position.x <= -6.975f)

@@ -31,10 +31,10 @@ public class StoryScene : MonoBehaviour {
 
 		// The current panel is matched by its ToString text, so the checks below depend on the
 		// panel object names staying exactly as written.
-		string firstOrSecondSelected = panelManager.GetComponent<UIPanelManager>().CurrentPanel.ToString();
+		string panel = panelManager.GetComponent<UIPanelManager>().CurrentPanel.ToString();
 
 		
-		if(firstOrSecondSelected == "FirstScreen (UIPanel)")
+		if(panel == "FirstScreen (UIPanel)")
 		{
 
 			if(firstPanel.animation.IsPlaying("First"))
@@ -50,7 +50,7 @@ public class StoryScene : MonoBehaviour {
 			}
 		
 		}
-		else if(firstOrSecondSelected == "SecondScreen (UIPanel)")
+		else if(panel == "SecondScreen (UIPanel)")
 		{
 
 			// Update runs every frame on this panel, so the flag keeps the delayed sound from
@@ -72,7 +72,7 @@ public class StoryScene : MonoBehaviour {
 			}
 
 		}
-		else if(firstOrSecondSelected == "ThirdScreen (UIPanel)")
+		else if(panel == "ThirdScreen (UIPanel)")
 		{
 
 			if(thirdPanel.animation.IsPlaying("Thirt"))
@@ -86,7 +86,7 @@ public class StoryScene : MonoBehaviour {
 			}
 
 		}
-		else if(firstOrSecondSelected == "FourthScreen (UIPanel)")
+		else if(panel == "FourthScreen (UIPanel)")
 		{
 
 			if(fourthPanel.animation.IsPlaying("Fourth"))
